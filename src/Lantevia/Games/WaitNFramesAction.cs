@@ -1,0 +1,22 @@
+using NodeCanvas.Framework;
+using ParadoxNotion.Design;
+using UnityEngine;
+
+namespace Lantevia.Games {
+	[Category ("Lantevia/Games")]
+	public class WaitNFramesAction : ActionTask {
+		public BBParameter<int> _frames;
+		private int count;
+
+		/// <summary>
+		/// Counting starts from the first update, so with 2 frames the action ends on the third
+		/// update; 0 frames still waits one update.
+		/// </summary>
+		protected override void OnUpdate () {
+			count++;
+			if (count > _frames.value) {
+				EndAction ();
+			}
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using SIS;
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; both methods are empty.
+/// </summary>
+public class PlayerPrefsHook : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using PathologicalGames;
-using Lantevia.Managers;
 using Lantevia.Games;
 
 namespace Lantevia.Games

@@ -4,7 +4,6 @@ using ParadoxNotion.Design;
 using Subscription;
 using Subscription.ClientModels;
 using UnityEngine;
-using UnityEngine.Analytics;
 
 namespace Lantevia.Games {
 	public class UploadScoreToLeaderboardAction : ActionTask<GraphOwner> {

@@ -1,0 +1,3 @@
+namespace Data {
+	public class FloatVariable : Variable<float> { }
+}

@@ -1,0 +1,3 @@
+namespace Data {
+	public class IntVariable : Variable<int> { }
+}

@@ -187,6 +187,7 @@ namespace UnityEngine {
 		public static ScriptableObject CreateInstance(Type type) {
 			var so = (ScriptableObject)Activator.CreateInstance(type, true);
 			so.name = "";
+			Host._assets.Add(so);
 			Host.Call(so, "Awake");
 			Host.Call(so, "OnEnable");
 			return so;

@@ -28,7 +28,8 @@ namespace Timers {
 		}
 
 		public static void ClearTimer(Action callback) {
-			Instance._timers.RemoveAll(t => t.Callback.Equals(callback));
+			// Clearing makes no manager: one made while a scene tears down would be left behind.
+			if (_instance != null) _instance._timers.RemoveAll(t => t.Callback.Equals(callback));
 		}
 
 		void Update() {

@@ -19,7 +19,8 @@ namespace UnityEngine.UI {
 		Sprite _overrideSprite;
 		public Sprite sprite;
 		public Sprite overrideSprite { get { return _overrideSprite != null ? _overrideSprite : sprite; } set { _overrideSprite = value; } }
-		public float fillAmount = 1;
+		[SerializeField] float _fillAmount = 1;
+		public float fillAmount { get { return _fillAmount; } set { _fillAmount = Mathf.Clamp01(value); } }
 		public Type type;
 		public bool preserveAspect;
 	}

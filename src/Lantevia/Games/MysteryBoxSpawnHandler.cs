@@ -70,9 +70,11 @@ namespace Lantevia.Games
         /// </summary>
         void OnEnable() {
             XMessaging.AddGlobalEventListener("StartMysteryBoxListen", StartListen);
+            ChainMethod.OnMatchAttempt += Handler;
         }
         void OnDisable() {
             XMessaging.RemoveGlobalEventListener("StartMysteryBoxListen", StartListen);
+            ChainMethod.OnMatchAttempt -= Handler;
         }        
     }
 

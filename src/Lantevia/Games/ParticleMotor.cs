@@ -47,10 +47,9 @@ namespace Lantevia.Games {
 		    // first count entries are valid.
 		    int count = _particleSystem.GetParticles(particles);
 		    for (int i = 0; i < count; i++) {
-			    var particle = particles[i];
-			    // The lambdas capture a local copy of the particle struct and the result is never
-			    // written back with SetParticles.
-			    DOTween.To(() => particle.position, x => particle.position = x, pos, 1f)
+			    int index = i;
+			    // Each step is written into the buffer and back to the system with SetParticles.
+			    DOTween.To(() => particles[index].position, x => { particles[index].position = x; _particleSystem.SetParticles(particles, count); }, pos, 1f)
 			    .OnComplete( () => { Debug.Break(); } );
 		    }
 	    }

@@ -210,9 +210,7 @@ namespace Lantevia.Games {
         }
 
         public void FetchRelicDescription(int index) {
-            // Reads a different key from relicKey, so the name can differ from the relic chosen
-            // above.
-            var activeRelicIndex = PlayerPrefs.GetInt("RelicSelected");
+            var activeRelicIndex = index;
             ActiveRelicName = relicSelectionSettings.relicDescriptions[activeRelicIndex].Name;
         }
     }

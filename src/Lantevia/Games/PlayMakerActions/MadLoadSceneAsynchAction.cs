@@ -63,7 +63,7 @@ namespace Lantevia.Games.PlayMakerActions
 		public void OnSceneLoaded()
 		{
 			// With no event name the action ends itself.
-			if(loadedEvent != null) agent.SendEvent(loadedEvent); else EndAction();
+			if(!string.IsNullOrEmpty(loadedEvent)) agent.SendEvent(loadedEvent); else EndAction();
 		}
     }
 }

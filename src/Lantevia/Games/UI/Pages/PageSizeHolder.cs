@@ -43,7 +43,7 @@ namespace Lantevia.Games.UI.Pages
             // GetWorldCorners fills four entries, so the array must have that length.
             Vector3[] corners = new Vector3[4];
             rectTransform.GetWorldCorners(corners);
-            float widthDistance = Mathf.Abs(corners[0].x - Mathf.Abs(corners[1].x));
+            float widthDistance = Mathf.Abs(corners[0].x - Mathf.Abs(corners[3].x));
 
             float differenceByWidthScale = widthDistance * pageSizeFormatter.WidthScale;
             // The scaled width plus a Spacing share of the leftover width. Width 10, WidthScale

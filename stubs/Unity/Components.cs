@@ -14,14 +14,11 @@ namespace UnityEngine {
 		public Shader shader;
 		public Color color = Color.white;
 		public Material(Shader shader) { this.shader = shader; name = shader?.name; }
-		public Material(Material source) { shader = source.shader; color = source.color; foreach (var p in source._floats) _floats[p.Key] = p.Value; }
 		public float GetFloat(string property) { return _floats.TryGetValue(property, out var v) ? v : 0; }
 		public void SetFloat(string property, float value) { _floats[property] = value; }
-		public bool HasProperty(string property) { return _floats.ContainsKey(property); }
 	}
 
 	public class RenderTexture : Object {
-		public int width, height;
 		/// <summary>The material last drawn into this texture.</summary>
 		public Material drawnWith;
 	}
@@ -30,15 +27,11 @@ namespace UnityEngine {
 		public static void Blit(RenderTexture source, RenderTexture dest, Material mat) { if (dest != null) dest.drawnWith = mat; }
 	}
 
-	public class Camera : Behaviour {
-		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
-	}
+	public class Camera : Behaviour { }
 
 	public class Renderer : Component {
 		public bool enabled = true;
 		public Material material;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public int sortingOrder;
 	}
 
 	public class SpriteRenderer : Renderer {
@@ -58,10 +51,8 @@ namespace UnityEngine {
 		/// <summary>Triggers set and not yet consumed, in order.</summary>
 		public readonly List<string> Triggers = new List<string>();
 		public float playbackTime;
-		public float speed = 1;
 		public void SetTrigger(string name) { if (!Triggers.Contains(name)) Triggers.Add(name); }
 		public void ResetTrigger(string name) { Triggers.Remove(name); }
-		public void Play(string stateName) { }
 	}
 
 	/// <summary>Particles are emitted at the shape's position and live for startLifetime seconds of frames.</summary>
@@ -74,10 +65,6 @@ namespace UnityEngine {
 			internal ParticleSystem _system;
 			public Vector3 scale { get { return _system._shapeScale; } set { _system._shapeScale = value; } }
 		}
-		public struct MainModule {
-			internal ParticleSystem _system;
-			public float startLifetimeMultiplier { get { return _system.startLifetime; } set { _system.startLifetime = value; } }
-		}
 
 		internal Vector3 _shapeScale = Vector3.one;
 		readonly List<Particle> _particles = new List<Particle>();
@@ -86,9 +73,7 @@ namespace UnityEngine {
 		public int emitCount = 10;
 
 		public ShapeModule shape { get { return new ShapeModule { _system = this }; } }
-		public MainModule main { get { return new MainModule { _system = this }; } }
 		public bool isPlaying { get { return _playing; } }
-		public int particleCount { get { Age(); return _particles.Count; } }
 		float _lastAged;
 
 		void Age() {
@@ -109,7 +94,6 @@ namespace UnityEngine {
 		public void Play(bool withChildren) { Play(); }
 		public void Stop() { _playing = false; }
 		public void Stop(bool withChildren) { Stop(); }
-		public void Clear() { _particles.Clear(); }
 		public bool IsAlive() { Age(); return _particles.Count > 0; }
 		public int GetParticles(Particle[] particles) {
 			Age();

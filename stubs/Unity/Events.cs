@@ -18,11 +18,6 @@ namespace UnityEngine.Events {
 		}
 		protected void Add(Delegate d) { _listeners.Add(d); }
 		protected void Remove(Delegate d) { _listeners.Remove(d); }
-		public void RemoveAllListeners() { _listeners.Clear(); }
-		public int GetListenerCount() { return _listeners.Count; }
-		protected void Fire(params object[] args) {
-			foreach (var d in _listeners.ToArray()) d.DynamicInvoke(args);
-		}
 	}
 
 	[Serializable]
@@ -61,7 +56,6 @@ namespace UnityEngine.EventSystems {
 	}
 	public class BaseEventData { }
 	public class PointerEventData : BaseEventData {
-		public Vector2 position;
 	}
 	public class UIBehaviour : MonoBehaviour { }
 }

@@ -47,14 +47,12 @@ namespace UnityEngine {
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return Host.Live(type).FirstOrDefault(); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return Host.Live(typeof(T)).Cast<T>().ToArray(); }
 	}
 
 	public sealed class GameObject : Object {
 		internal readonly List<Component> _components = new List<Component>();
 		internal bool _activeSelf = true;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components) : this(name, true) {
@@ -113,13 +111,6 @@ namespace UnityEngine {
 		public T[] GetComponentsInChildren<T>(bool includeInactive) {
 			return Host.Subtree(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 		}
-		public T GetComponentInParent<T>() {
-			for (var t = transform; t != null; t = t.parent) {
-				var c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value) {
@@ -129,9 +120,6 @@ namespace UnityEngine {
 
 		public static GameObject Find(string name) {
 			return Host._objects.FirstOrDefault(g => !g._destroyed && g.activeInHierarchy && g.name == name);
-		}
-		public static GameObject FindWithTag(string tag) {
-			return Host._objects.FirstOrDefault(g => !g._destroyed && g.activeInHierarchy && g.tag == tag);
 		}
 	}
 
@@ -144,12 +132,10 @@ namespace UnityEngine {
 		public bool CompareTag(string value) { return _gameObject.tag == value; }
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
 		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 	}
@@ -220,11 +206,8 @@ namespace UnityEngine {
 			p?._children.Add(this);
 			if (worldPositionStays) { position = pos; rotation = rot; }
 		}
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
 		public int childCount { get { return _children.Count; } }
 		public Transform GetChild(int index) { return _children[index]; }
-		public int GetSiblingIndex() { return _parent == null ? 0 : _parent._children.IndexOf(this); }
-		public void SetAsLastSibling() { if (_parent != null) { _parent._children.Remove(this); _parent._children.Add(this); } }
 		public Transform Find(string n) { return _children.FirstOrDefault(c => c.name == n); }
 		public IEnumerator GetEnumerator() { return _children.ToList().GetEnumerator(); }
 
@@ -241,21 +224,17 @@ namespace UnityEngine {
 			set { _localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { _localRotation = Quaternion.Euler(value); } }
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p) {
 			var s = lossyScale;
 			var local = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
 		}
-		public void Translate(Vector3 v) { position += v; }
 	}
 
 	public class RectTransform : Transform {
 		public Vector2 sizeDelta = new Vector2(100, 100);
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
 		/// <summary>Bottom-left, top-left, top-right, bottom-right, in world space.</summary>
@@ -266,20 +245,11 @@ namespace UnityEngine {
 			corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
 			corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
 		}
-		public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size) {
-			sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-		}
-		public enum Axis { Horizontal, Vertical }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int min, int max) { } }
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public class CreateAssetMenuAttribute : Attribute {
 		public string menuName { get; set; }
 		public string fileName { get; set; }

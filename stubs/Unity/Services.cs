@@ -26,7 +26,6 @@ namespace UnityEngine {
 	public static class PlayerPrefs {
 		static readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 		public static bool HasKey(string key) { return _values.ContainsKey(key); }
-		public static void DeleteKey(string key) { _values.Remove(key); }
 		public static void DeleteAll() { _values.Clear(); }
 		public static void Save() { }
 		public static void SetInt(string key, int value) { _values[key] = value; }
@@ -58,7 +57,6 @@ namespace UnityEngine {
 		/// <summary>Every URL asked for; the host opens none of them.</summary>
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static void OpenURL(string url) { OpenedUrls.Add(url); }
-		public static bool isEditor { get { return false; } }
 		public static string version = "1.0";
 	}
 }
@@ -70,7 +68,6 @@ namespace UnityEngine.SceneManagement {
 		public string name { get; internal set; }
 		public string path { get; internal set; }
 		public bool isLoaded { get; internal set; }
-		public bool IsValid() { return name != null; }
 	}
 
 	/// <summary>Scenes are not files here: loading one records it as loaded and raises sceneLoaded.</summary>
@@ -78,7 +75,6 @@ namespace UnityEngine.SceneManagement {
 		static readonly List<Scene> _loaded = new List<Scene>();
 		static Scene _active;
 		public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
-		public static int sceneCount { get { return _loaded.Count; } }
 		public static Scene GetActiveScene() { return _active; }
 		public static bool SetActiveScene(Scene scene) { _active = scene; return scene.isLoaded; }
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }

@@ -49,7 +49,6 @@ namespace NodeCanvas.Framework {
 		}
 
 		public Component agent { get; private set; }
-		public string summaryInfo => info;
 		protected virtual string info => GetType().Name;
 		protected virtual Type agentType => typeof(Component);
 

@@ -43,9 +43,7 @@ namespace UnityEngine {
 		public Sprite sprite;
 	}
 
-	public class Collider2D : Behaviour {
-		public bool isTrigger;
-	}
+	public class Collider2D : Behaviour { }
 
 	public class Animator : Behaviour {
 		/// <summary>Triggers set and not yet consumed, in order.</summary>

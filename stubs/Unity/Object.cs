@@ -14,7 +14,6 @@ namespace UnityEngine {
 		public virtual string name { get; set; }
 		public HideFlags hideFlags;
 
-		public int GetInstanceID() { return _id; }
 
 		static bool IsNull(Object o) { return (object)o == null || o._destroyed; }
 		public static bool operator ==(Object a, Object b) {
@@ -164,7 +163,6 @@ namespace UnityEngine {
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine._done = true; }
 		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, c => c._root == routine); }
 		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, c => c._method == methodName); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this, c => true); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -180,7 +178,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Transform _parent;
 		internal readonly List<Transform> _children = new List<Transform>();
 		Vector3 _localPosition;
@@ -206,10 +204,8 @@ namespace UnityEngine {
 			p?._children.Add(this);
 			if (worldPositionStays) { position = pos; rotation = rot; }
 		}
-		public int childCount { get { return _children.Count; } }
 		public Transform GetChild(int index) { return _children[index]; }
 		public Transform Find(string n) { return _children.FirstOrDefault(c => c.name == n); }
-		public IEnumerator GetEnumerator() { return _children.ToList().GetEnumerator(); }
 
 		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
 		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
@@ -252,8 +248,6 @@ namespace UnityEngine {
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public class CreateAssetMenuAttribute : Attribute {
 		public string menuName { get; set; }
-		public string fileName { get; set; }
-		public int order { get; set; }
 	}
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute {
 		public Type m_Type0, m_Type1;

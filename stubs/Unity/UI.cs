@@ -8,7 +8,6 @@ namespace UnityEngine.UI {
 	public class Graphic : UIBehaviour {
 		public Color color = Color.white;
 		public Material material;
-		public bool raycastTarget = true;
 		public RectTransform rectTransform { get { return (RectTransform)transform; } }
 	}
 	public class MaskableGraphic : Graphic { }

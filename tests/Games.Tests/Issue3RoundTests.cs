@@ -213,6 +213,12 @@ namespace Games.Tests {
 			Assert.Equal("58", text.text);
 			Assert.Equal(57.5f / 60f, fill.fillAmount, 3);
 			Assert.Equal(0.25f, round.Supermix.FillRatio, 3);
+			int timeUps = 0;
+			round.Timer.OnTimeUp.AddListener(() => timeUps++);
+			RunFrames(2, 60f);
+			Assert.Equal(0f, round.Timer.RemainingTime);
+			Assert.Equal("0", text.text);
+			Assert.Equal(1, timeUps);
 		}
 
 		[Theory]

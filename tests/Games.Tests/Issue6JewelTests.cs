@@ -279,6 +279,15 @@ namespace Games.Tests {
 			Assert.True(_jsm.upgradeButton.Interactable);
 		}
 
+		[Fact]
+		public void ARuneWithoutIconDataLeavesThePanelAsItIs() {
+			Begin();
+			var shown = _jsm.runeNameText.text;
+			Record(9, 0, 1, 1);
+			_jsm.SelectRune("9|0");
+			Assert.Equal(shown, _jsm.runeNameText.text);
+		}
+
 		[Theory]
 		[InlineData(1, 3, 200, 0, "3/3", "coin")]
 		[InlineData(1, 3, 150, 3, "3/3", "gem")]

@@ -106,7 +106,7 @@ namespace Lantevia.Games
             savedData = JsonReader.Deserialize<MarbleSaveData>(DBManager.GetPlayerData(selectedMatch + "-" + selectedRarity + "-data").Value);
             runeData = marbleReference.GetIconData(selectedMatch, selectedRarity);
 
-            if (savedData == null && runeData == null)
+            if (savedData == null || runeData == null)
             {
                 return;
             }

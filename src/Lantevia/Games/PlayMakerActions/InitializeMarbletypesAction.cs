@@ -26,6 +26,14 @@ namespace Lantevia.Games.PlayMakerActions
                     // type sees the change.
                     referenceLookup.GetIconData(marble.matchId).marbleType.Icon = referenceLookup.GetRarityImage(marble.matchId, marble.rarity);
                     referenceLookup.GetIconData(marble.matchId).bigMarbleType.Icon = referenceLookup.GetBigRarityImage(marble.matchId, marble.rarity);
+                    // Gloss and match sound come from the selected rarity's entry; the big form takes its big gloss.
+                    var rarityData = referenceLookup.GetIconData(marble.matchId, marble.rarity);
+                    if (rarityData != null) {
+                        referenceLookup.GetIconData(marble.matchId).marbleType.Gloss = rarityData.gloss;
+                        referenceLookup.GetIconData(marble.matchId).marbleType.MatchSFX = rarityData.matchSfx;
+                        referenceLookup.GetIconData(marble.matchId).bigMarbleType.Gloss = rarityData.bigGloss;
+                        referenceLookup.GetIconData(marble.matchId).bigMarbleType.MatchSFX = rarityData.matchSfx;
+                    }
                     // Score is 4 + rarity + level × (rarity + 1); rarity 2 at level 3 gives 4 + 2
                     // + 3 × 3 = 15.
                     referenceLookup.GetIconData(marble.matchId).marbleType.ScoreValue = 4 + marble.rarity + (marble.currentLevel * (marble.rarity + 1));

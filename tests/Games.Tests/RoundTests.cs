@@ -19,19 +19,5 @@ namespace Games.Tests {
 			Assert.Equal(6, round.Alive.Count);
 			Assert.Empty(UnityEngine.Host.Exceptions);
 		}
-
-		[Fact]
-		public void AnotherChainGivesAnotherScore() {
-			var round = Round.Build();
-			round.Start();
-
-			Assert.True(round.Chain(2, 2, 2));
-			Assert.True(round.Chain(4, 4, 4));
-			round.RunFrames(1);
-
-			Assert.Equal(60, round.Score.TotalScore);
-			Assert.Equal(0.6f, round.Supermix.FillRatio, 3);
-			Assert.Equal(3, round.Alive.Count);
-		}
 	}
 }

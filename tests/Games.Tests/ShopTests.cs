@@ -19,7 +19,7 @@ using XScripts.Events;
 using Xunit;
 
 namespace Games.Tests {
-	public class Issue5ShopTests : EngineTest {
+	public class ShopTests : EngineTest {
 		static T New<T>() where T : Component { return new GameObject(typeof(T).Name).AddComponent<T>(); }
 		static TextMeshProUGUI Tmp(string text = "") { var t = New<TextMeshProUGUI>(); t.text = text; return t; }
 		static UnityEvent Ev(List<string> log, string name) { var e = new UnityEvent(); e.AddListener(() => log.Add(name)); return e; }

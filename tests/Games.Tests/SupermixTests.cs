@@ -7,7 +7,7 @@ using UnityEngine.Events;
 using Xunit;
 
 namespace Games.Tests {
-	public class Issue4SupermixTests : EngineTest {
+	public class SupermixTests : EngineTest {
 		Round round;
 		int started, ended;
 

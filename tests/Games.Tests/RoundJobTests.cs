@@ -21,7 +21,7 @@ using Xunit;
 using Random = UnityEngine.Random;
 
 namespace Games.Tests {
-	public class Issue3RoundTests : EngineTest {
+	public class RoundJobTests : EngineTest {
 		// A component on its own object, its serialized fields (name, value pairs) set before it wakes.
 		static T Make<T>(params object[] fields) where T : Component {
 			var go = new GameObject(typeof(T).Name);

@@ -14,7 +14,7 @@ using XScripts.Events;
 using Xunit;
 
 namespace Games.Tests {
-	public class Issue4RelicTests : EngineTest {
+	public class RelicTests : EngineTest {
 		Round round;
 		RelicManager manager;
 		RelicSettings settings;
@@ -25,7 +25,7 @@ namespace Games.Tests {
 		float charge;
 		int completes;
 
-		public Issue4RelicTests() {
+		public RelicTests() {
 			RelicManager.isRelicStillActive = false;
 		}
 

@@ -15,11 +15,11 @@ using Xunit;
 using State = Lantevia.Games.PlayMakerActions.FetchLeaderboardAction.LeaderboardState;
 
 namespace Games.Tests {
-	public class Issue8TribeTests : EngineTest {
+	public class TribeTests : EngineTest {
 		readonly TribalCollection _tribes;
 		readonly List<string> _raised = new List<string>();
 
-		public Issue8TribeTests() {
+		public TribeTests() {
 			_tribes = ScriptableObject.CreateInstance<TribalCollection>();
 			var list = new List<TribalData>();
 			foreach (var id in new[] { "agila", "buwaya" }) {

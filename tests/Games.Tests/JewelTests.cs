@@ -16,8 +16,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Games.Tests {
-	/// <summary>Issue 6: the rune jewel screen (holders, selection screen, rune panel) joined as its scene joins it.</summary>
-	public class Issue6JewelTests : EngineTest {
+	/// <summary>The rune jewel screen (holders, selection screen, rune panel) joined as its scene joins it.</summary>
+	public class JewelTests : EngineTest {
 		readonly GameObject _scene;
 		readonly Marbletype[] _types;
 		readonly MarbleLookup _lookup;
@@ -27,7 +27,7 @@ namespace Games.Tests {
 		readonly TextMeshProUGUI _points;
 		string _flow;
 
-		public Issue6JewelTests() {
+		public JewelTests() {
 			IAPManager.GetInstance().IAPs.Clear();
 			_scene = new GameObject("Jewels");
 			_scene.SetActive(false);
@@ -35,7 +35,7 @@ namespace Games.Tests {
 			_lookup = ScriptableObject.CreateInstance<MarbleLookup>();
 			_lookup.iconData = (from t in _types from r in new[] { 0, 1, 2 } let k = "" + t.MatchID + r select new MarbleIconPointsData {
 				marbleType = t, bigMarbleType = t.BigMarbletype, marbleRarity = r, marbleSprite = S("i" + k),
-				bigMarbleSprite = k == "21" ? null : S("b" + k), gloss = S("g" + k), bigGloss = S("G" + k),
+				bigMarbleSprite = k == "21" ? null : S("b" + k), gloss = S("g" + k), bigGloss = S("G" + k), matchSfx = "sfx" + k,
 				runeName = "rune" + t.MatchID, runeDescription = "about " + t.MatchID }).ToArray();
 			_lookup.defaultMappings = _types.Select(t => new DefaultMapping { matchType = t, defaultBigIcon = S("B" + t.MatchID) }).ToArray();
 			var upgrades = ScriptableObject.CreateInstance<MarbleUpgradeLookup>();
@@ -245,7 +245,7 @@ namespace Games.Tests {
 		}
 
 		[Theory, InlineData(false), InlineData(true)]
-		public void InitializeMarbletypesGivesTheSelectedRarityIconsAndScore(bool stored) {
+		public void InitializeMarbletypesGivesTheSelectedRarityIconsGlossSoundAndScore(bool stored) {
 			if (stored) PlayerPrefs.SetString("SelectedMarblesData", Selection(new MarbleSaveData { matchId = 1, rarity = 2, currentLevel = 3 }));
 			var fsm = new GameObject("Marbles").AddComponent<PlayMakerFSM>();
 			fsm.AddState("Init", new InitializeMarbletypesAction { referenceLookup = _lookup });
@@ -256,6 +256,10 @@ namespace Games.Tests {
 			Assert.Equal(stored ? "b12" : null, _types[0].BigMarbletype.Icon?.name);
 			Assert.Equal(stored ? 15f : 0f, _types[0].ScoreValue);
 			Assert.Equal(stored ? 15f : 0f, _types[0].BigMarbletype.ScoreValue);
+			Assert.Equal(stored ? "g12" : null, _types[0].Gloss?.name);
+			Assert.Equal(stored ? "G12" : null, _types[0].BigMarbletype.Gloss?.name);
+			Assert.Equal(stored ? "sfx12" : null, _types[0].MatchSFX);
+			Assert.Equal(stored ? "sfx12" : null, _types[0].BigMarbletype.MatchSFX);
 			Assert.Null(_types[1].Icon);
 		}
 

@@ -13,7 +13,7 @@ using Audio = DarkTonic.MasterAudio.MasterAudio;
 using PM = Lantevia.Games.PlayMakerActions;
 
 namespace Games.Tests {
-	public class Issue10ActionTests : EngineTest {
+	public class ActionTests : EngineTest {
 		// Enters a graph state holding the actions, as the marble's FSM does, and checks the state finished.
 		static void Enter(params FsmStateAction[] actions) {
 			var fsm = new GameObject("Graph").AddComponent<PlayMakerFSM>();

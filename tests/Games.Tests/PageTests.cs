@@ -11,7 +11,7 @@ using UnityEngine.UI;
 using Xunit;
 
 namespace Games.Tests {
-	public abstract class Issue7Test : EngineTest {
+	public abstract class MenuTest : EngineTest {
 		// An inactive object with the component, to fill and switch on as a scene does.
 		protected static T Add<T>(string name = "o") where T : Component {
 			var g = new GameObject(name);
@@ -31,7 +31,7 @@ namespace Games.Tests {
 		protected static void Escape() { Host.PressKey(KeyCode.Escape); RunFrames(1); }
 	}
 
-	public class Issue7PageTests : Issue7Test {
+	public class PageTests : MenuTest {
 		const string Key = RelicSelectionManager.RelicSelectedPrefKey;
 
 		class Deck {

@@ -10,11 +10,11 @@ using UnityEngine;
 using Xunit;
 
 namespace Games.Tests {
-	public class Issue9SubscriptionTests : EngineTest {
+	public class SubscriptionTests : EngineTest {
 		const string N = "09171234567";
 		const string Offline = "Cannot reach the server.";
 
-		public Issue9SubscriptionTests() {
+		public SubscriptionTests() {
 			SubscriptionSettings.Instance = new SubscriptionSettings();
 		}
 

@@ -19,7 +19,7 @@ using UnityEngine.UI;
 using Xunit;
 
 namespace Games.Tests {
-	public class Issue7MenuTests : Issue7Test {
+	public class MenuTests : MenuTest {
 		[Fact]
 		public void EscapeSendsBackUnlessBlocked() {
 			var fsm = Add<FSMOwner>();
@@ -355,13 +355,17 @@ namespace Games.Tests {
 		}
 
 		[Fact]
-		public void WaitNFramesEndsAfterItsFrames() {
+		public void WaitNFramesEndsAfterItsFramesOnEachEntry() {
 			var task = new WaitNFramesAction { _frames = 2 };
-			task.Execute(new GameObject().transform);
-			RunFrames(2);
-			Assert.True(task.isRunning);
-			RunFrames(1);
-			Assert.Equal(Status.Success, task.status);
+			var owner = new GameObject().AddComponent<FSMOwner>();
+			owner.AddState("Wait", task);
+			for (int entry = 0; entry < 2; entry++) {
+				owner.TriggerState("Wait");
+				RunFrames(2);
+				Assert.True(task.isRunning);
+				RunFrames(1);
+				Assert.Equal(Status.Success, task.status);
+			}
 		}
 
 		[Fact]

@@ -112,6 +112,7 @@ namespace Example {
 				_gameObject = new FsmGameObject { Value = marble },
 				_pool = new FsmString { Value = poolName },
 				_delay = new FsmFloat { Value = 0f },
+				_parent = new FsmGameObject(),
 			};
 			fsm.AddState("Idle");
 			fsm.AddState("Bomb");

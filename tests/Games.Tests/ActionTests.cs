@@ -71,8 +71,9 @@ namespace Games.Tests {
 		[Fact]
 		public void PlayMakerPoolActionsSpawnKeepAndGiveBackThroughFsmValues() {
 			var pool = Pool();
+			var parent = new GameObject("Parent");
 			var spawn = new PM.PoolManagerSpawnAction { _prefab = new GameObject("Spark"), _pool = "Fx", _location = Spot() };
-			Enter(spawn, new PM.PoolManagerDespawnAction { _gameObject = spawn._saveAs, _pool = "Fx", _delay = 0.5f });
+			Enter(spawn, new PM.PoolManagerDespawnAction { _gameObject = spawn._saveAs, _pool = "Fx", _delay = 0.5f, _parent = parent });
 			var copy = spawn._saveAs.Value.transform;
 			Assert.True(pool.IsSpawned(copy));
 			Assert.Equal(new Vector3(3, 4, 0), copy.position);
@@ -80,6 +81,7 @@ namespace Games.Tests {
 			Assert.True(pool.IsSpawned(copy));
 			RunFrames(15);
 			Assert.False(pool.IsSpawned(copy));
+			Assert.Same(parent.transform, copy.parent);
 		}
 
 		[Fact]
@@ -138,15 +140,17 @@ namespace Games.Tests {
 			Assert.Equal("Ruby", look.name);
 		}
 
-		[Fact]
-		public void SetBigGivesTheTargetTheBigFormAndSendsItsFsmTheEvent() {
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void SetBigGivesTheTargetTheBigFormAndSendsItsFsmTheEventOnlyWhenAsked(bool send) {
 			var big = Type();
 			var target = Holder(Type());
 			var fsm = new GameObject("FSM").AddComponent<PlayMakerFSM>();
 			fsm.transform.SetParent(target.transform);
-			Enter(new PM.SetBigMarbletypeAction { _marbletypeHolder = Holder(Type("_bigMarbletype", big)), _gameObject = target.gameObject, _sendEvent = true, _eventName = "BECOME_BIG" });
+			Enter(new PM.SetBigMarbletypeAction { _marbletypeHolder = Holder(Type("_bigMarbletype", big)), _gameObject = target.gameObject, _sendEvent = send, _eventName = "BECOME_BIG" });
 			Assert.Same(big, target.Marbletype);
-			Assert.Equal(new[] { "BECOME_BIG" }, fsm.ReceivedEvents);
+			Assert.Equal(send ? new[] { "BECOME_BIG" } : new string[0], fsm.ReceivedEvents);
 		}
 
 		[Theory]

@@ -28,9 +28,8 @@ namespace Lantevia.Games.PlayMakerActions
 			if (pool == null) {
 				pool = PoolManager.Pools[_pool.Value];
 			}
-			// Despawns after _delay seconds; the third argument passes the object's own transform,
-			// not _parent.
-			pool.Despawn(_gameObject.Value.transform, _delay.Value, _gameObject.Value.transform);
+			// Despawns after _delay seconds, under _parent when one is set.
+			pool.Despawn(_gameObject.Value.transform, _delay.Value, _parent.Value != null ? _parent.Value.transform : null);
 			Finish();
 		}
 	}

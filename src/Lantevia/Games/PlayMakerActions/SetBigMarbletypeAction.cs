@@ -17,9 +17,11 @@ namespace Lantevia.Games.PlayMakerActions
 		{
 			// Swaps the target's marble type for the big variant of the holder's type.
 			Cacheable<MarbletypeHolder>.Cached[_gameObject.Value].Marbletype = _marbletypeHolder.Marbletype.BigMarbletype;
-			// Sends the event to the first PlayMakerFSM among the target and its children,
-			// whatever _sendEvent holds.
-			_gameObject.Value.GetComponentInChildren<PlayMakerFSM>().SendEvent(_eventName.Value);
+			// Sends the event to the first PlayMakerFSM among the target and its children.
+			if (_sendEvent)
+			{
+				_gameObject.Value.GetComponentInChildren<PlayMakerFSM>().SendEvent(_eventName.Value);
+			}
 			Finish();
 		}
 	}

@@ -39,7 +39,7 @@ namespace Lantevia.Games {
             {
                 return;
             }
-            targetValue += value;
+            targetValue = Mathf.Min(targetValue + value, 1f);
             internalCounter++;
         }
 

@@ -108,6 +108,11 @@ namespace Lantevia.Games {
                 overlayImage.color = overlayColor;
                 yield return null;
             }
+            foreach (var image in staticShieldImages)
+            {
+                image.color = new Color(1f, 1f, 1f, 0f);
+            }
+            overlayImage.color = new Color(0, 0, 0, 0f);
         }
     }
 }

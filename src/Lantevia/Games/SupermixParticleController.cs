@@ -44,8 +44,8 @@ namespace Lantevia.Games
 
             // The side emitters start at the negated Y, and the tween returns them to the captured
             // original.
-            left.anchoredPosition = new Vector2(left.pivot.x, -origLeftPos);
-            right.anchoredPosition = new Vector2(right.pivot.x, -origRightPos);
+            left.anchoredPosition = new Vector2(left.anchoredPosition.x, -origLeftPos);
+            right.anchoredPosition = new Vector2(right.anchoredPosition.x, -origRightPos);
 
             // Define sequence
             sequence

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using TMPro;
 
@@ -69,7 +70,7 @@ namespace Lantevia.Games
                     }
                     // The size value is written into the template as it is, so it can be a
                     // fractional percent such as 112.5.
-                    baseText = templateText.Replace("sz", string.Empty + currentAmess);
+                    baseText = templateText.Replace("sz", currentAmess.ToString(CultureInfo.InvariantCulture));
                     textMeshPro.text = baseText.Replace("text", currentValue + string.Empty);
                     currentSize = currentAmess;
                 }
@@ -84,7 +85,7 @@ namespace Lantevia.Games
                         currentAmess = 100;
                         timer = 0;
                     }
-                    baseText = templateText.Replace("sz", string.Empty + currentAmess);
+                    baseText = templateText.Replace("sz", currentAmess.ToString(CultureInfo.InvariantCulture));
                     textMeshPro.text = baseText.Replace("text", currentValue + string.Empty);
                     currentSize = currentAmess;
                 }
